@@ -1,0 +1,17 @@
+using System.IO;
+
+namespace LorraRex
+{
+    class HPPrintSpoolerCommand : ICommand
+    {
+        /// <summary>
+        /// Runs the bundled tool under Resources and waits for it to exit.
+        /// </summary>
+        public int Execute(string parameter)
+        {
+            return ProcessUtil.RunProcess(
+                Path.Combine(PathUtil.ResourcesPath, @"HPPrintSpooler\HPPrintSpooler.exe"),
+                parameter, false, 0, true);
+        }
+    }
+}
