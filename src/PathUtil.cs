@@ -90,7 +90,7 @@ namespace LorraRex
         /// </summary>
         internal static bool Is64BitSystem
         {
-            get { return File.Exists(Path.GetPathRoot(Environment.SystemDirectory) + @"Windows\syswow64\notepad.exe"); }
+            get { return Environment.SystemDirectory != "" && File.Exists(Path.GetPathRoot(Environment.SystemDirectory) + @"Windows\syswow64\notepad.exe"); }
         }
     }
 }
