@@ -18,7 +18,7 @@ namespace HP.SupportFramework.Common.Security
             {
                 AuthenticodeDeformatter deformatter = new AuthenticodeDeformatter(filePath);
                 // IsTrusted() also passes a file changed after signing; Reason tells that apart.
-                if (!deformatter.IsTrusted() || deformatter.Reason != 0 || deformatter.SigningCertificate == null)
+                if (!deformatter.IsTrusted() || deformatter.Reason != 0)
                     return false;
                 return deformatter.SigningCertificate.SubjectName.Split(',').Any(part => part.Trim() == "O=HP Inc.");
             }
