@@ -31,18 +31,20 @@ namespace LorraRex
             string para = "";
             // Each remaining argument is wrapped in double quotes and joined by single spaces. For
             // example, args {"/HPOSCheck", "a b", "c"} give para "\"a b\" \"c\"". Quotes inside an
-            // argument are not escaped.
+            // argument are not escaped; trailing backslashes are doubled so that they don't escape
+            // the closing quote.
             if (args.Length > 1)
             {
                 for (int i = 1; i < args.Length; i++)
                 {
+                    string arg = args[i] + new string('\\', args[i].Length - args[i].TrimEnd('\\').Length);
                     if (para == "")
                     {
-                        para = "\"" + args[i] + "\"";
+                        para = "\"" + arg + "\"";
                     }
                     else
                     {
-                        para = para + " " + "\"" + args[i] + "\"";
+                        para = para + " " + "\"" + arg + "\"";
                     }
                 }
             }

@@ -6,14 +6,13 @@ namespace LorraRex
     class DORDALIOLauncherCommand : ICommand
     {
         /// <summary>
-        /// The power-user check applies only when the whole parameter is exactly one of the two
-        /// quoted diagnostic switches, compared without regard to case. If extra arguments follow,
-        /// the check is skipped.
+        /// The power-user check applies when the first argument is exactly one of the two quoted
+        /// diagnostic switches, compared without regard to case, whatever arguments follow.
         /// </summary>
         public int Execute(string parameter)
         {
-            if (string.Compare(parameter, "\"/launchhphwdiag\"", true, System.Globalization.CultureInfo.CurrentCulture) == 0
-                || string.Compare(parameter, "\"/launchhphwdiagshortdst\"", true, System.Globalization.CultureInfo.CurrentCulture) == 0)
+            if (string.Compare(parameter.Split(' ')[0], "\"/launchhphwdiag\"", true, System.Globalization.CultureInfo.CurrentCulture) == 0
+                || string.Compare(parameter.Split(' ')[0], "\"/launchhphwdiagshortdst\"", true, System.Globalization.CultureInfo.CurrentCulture) == 0)
             {
                 if (SecurityUtils.IsPowerUserAccount())
                 {

@@ -36,7 +36,8 @@ namespace LorraRex
                 }
                 return (int)ErrorCode.InvalidFilePath;
             }
-            // Only a link that exists but could not be removed blocks the launch.
+            // A link that exists but could not be removed, or a link check that fails, blocks the
+            // launch.
             if (!SecurityUtils.DeleteSymbolicIfExist(path))
             {
                 return (int)ErrorCode.SymbolicExistButFailedToDelete;
@@ -56,24 +57,26 @@ namespace LorraRex
                     startInfo.CreateNoWindow = true;
                     startInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 }
-                Process p = Process.Start(startInfo);
-                // A timeout of 0 waits without limit. A positive value waits that many
-                // milliseconds. A negative value returns OK without waiting.
-                if (timeout == 0)
+                using (Process p = Process.Start(startInfo))
                 {
-                    p.WaitForExit();
-                    return p.ExitCode;
-                }
-                else if (timeout > 0)
-                {
-                    if (!p.WaitForExit(timeout))
+                    // A timeout of 0 waits without limit. A positive value waits that many
+                    // milliseconds. A negative value returns OK without waiting.
+                    if (timeout == 0)
                     {
-                        // On timeout the child process is left running.
-                        return (int)ErrorCode.ProcessTimeout;
+                        p.WaitForExit();
+                        return p.ExitCode;
                     }
-                    return p.ExitCode;
+                    else if (timeout > 0)
+                    {
+                        if (!p.WaitForExit(timeout))
+                        {
+                            // On timeout the child process is left running.
+                            return (int)ErrorCode.ProcessTimeout;
+                        }
+                        return p.ExitCode;
+                    }
+                    return (int)ErrorCode.OK;
                 }
-                return (int)ErrorCode.OK;
             }
             catch (Exception ex)
             {

@@ -9,9 +9,9 @@ namespace LorraRex
     {
         /// <summary>
         /// Checks the CLR usage log named "&lt;exe file name&gt;.log", for example
-        /// "HPOSCheck.exe.log". Returns false only when a reparse-point log remains after a delete
-        /// attempt, or when the delete throws. Any other exception is logged and treated as
-        /// success.
+        /// "HPOSCheck.exe.log", in both the CLR_v4.0_32 and the CLR_v4.0 folder. Returns false when
+        /// a reparse-point log remains after a delete attempt, or when the delete or the check
+        /// throws.
         /// </summary>
         internal static bool DeleteSymbolicIfExist(string exeFullPath)
         {
@@ -24,8 +24,6 @@ namespace LorraRex
                 {
                     DebugLog.LogDebugMessage("ProcessUtil - DeleteSymbolicIfExist() - logFileFullPath32: " + logFileFullPath32);
                 }
-                // If the 32-bit log exists, its result is returned immediately and the CLR_v4.0
-                // log is never checked.
                 if (File.Exists(logFileFullPath32))
                 {
                     if (IsSymbolic(logFileFullPath32))
@@ -39,11 +37,6 @@ namespace LorraRex
                             {
                                 return false;
                             }
-                            else
-                            {
-                                return true;
-                            }
-
                         }
                         catch (Exception ex)
                         {
@@ -54,11 +47,6 @@ namespace LorraRex
                             return false;
                         }
                     }
-                    else
-                    {
-                        // A regular file in this location counts as success and ends the check.
-                        return true;
-                    }
                 }
 
                 string logFileFullPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\Microsoft\\CLR_v4.0\\UsageLogs", logFileName);
@@ -66,7 +54,6 @@ namespace LorraRex
                 {
                     DebugLog.LogDebugMessage("ProcessUtil - DeleteSymbolicIfExist() - logFileFullPath: " + logFileFullPath);
                 }
-                // The CLR_v4.0 log is checked only when no 32-bit log exists.
                 if (File.Exists(logFileFullPath) && IsSymbolic(logFileFullPath))
                 {
                     try
@@ -94,6 +81,7 @@ namespace LorraRex
                 {
                     DebugLog.LogDebugMessage("ProcessUtil - DeleteSymbolicIfExist() - Exception: " + ex.Message);
                 }
+                return false;
             }
 
             return true;

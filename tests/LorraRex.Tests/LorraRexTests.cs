@@ -150,7 +150,7 @@ namespace LorraRex.Tests
             File.CreateSymbolicLink(Path.Combine(logs, "LorraRex.exe.log"), target);
             Assert.Equal(100, Run(Root, ["/NoSuchAction"]).Code);
             Assert.True(File.Exists(Path.Combine(logs32, "LorraRex.exe.log")));
-            Assert.True(File.Exists(Path.Combine(logs, "LorraRex.exe.log")));
+            Assert.False(File.Exists(Path.Combine(logs, "LorraRex.exe.log")));
         }
 
         [Fact]
