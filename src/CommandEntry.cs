@@ -121,14 +121,14 @@ namespace LorraRex
             }
             if (DebugLog.IsDebug)
             {
-                DebugLog.LogDebugMessage("Exit code: " + (int)exitCode);
+                DebugLog.LogDebugMessage("Exit code: " + exitCode);
             }
 
             // Runs after every action, including invalid ones, against the usage log named after
             // this executable.
             SecurityUtils.DeleteSymbolicIfExist(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, AppDomain.CurrentDomain.FriendlyName));
             // The symbolic-link cleanup result is ignored, so it never changes the exit code.
-            return (int)exitCode;
+            return exitCode;
         }
     }
 }

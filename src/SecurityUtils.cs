@@ -109,8 +109,7 @@ namespace LorraRex
             {
                 WindowsIdentity identity = WindowsIdentity.GetCurrent();
                 WindowsPrincipal principal = new WindowsPrincipal(identity);
-                bool isPowerUser = principal.IsInRole(WindowsBuiltInRole.PowerUser);
-                return isPowerUser;
+                return principal.IsInRole(WindowsBuiltInRole.PowerUser);
             }
             catch (Exception ex)
             {
