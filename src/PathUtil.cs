@@ -70,16 +70,16 @@ namespace LorraRex
             }
         }
 
-        private static string m_dordalioAppResourcesPath = null;
+        private static string m_appResourcesPath = null;
         internal static string AppResourcesPath
         {
             get
             {
-                if (null == m_dordalioAppResourcesPath)
+                if (null == m_appResourcesPath)
                 {
-                    m_dordalioAppResourcesPath = Environment.CurrentDirectory;
+                    m_appResourcesPath = Environment.CurrentDirectory;
                 }
-                return m_dordalioAppResourcesPath;
+                return m_appResourcesPath;
             }
         }
 
