@@ -7,8 +7,8 @@ namespace LorraRex
     {
         public int Execute(string parameter)
         {
-			// Power-user accounts are refused before any path or signature check runs.
-			if (SecurityUtils.IsPowerUserAccount())
+            // Power-user accounts are refused before any path or signature check runs.
+            if (SecurityUtils.IsPowerUserAccount())
             {
                 if (DebugLog.IsDebug)
                 {
